@@ -34,11 +34,13 @@ public class UIManager : MonoBehaviour
     public void OnGameStart()
     {
         PlayPanel.gameObject.SetActive(true);
+        GameLastingData.CurrSceneLevelScore = 0;
         GameLastingData.IsPlaying = true;
     }
 
     public void AddOneScore()
     {
+        GameLastingData.CurrSceneLevelScore++;
     }
 
     /// <summary>
@@ -122,8 +124,8 @@ public class UIManager : MonoBehaviour
     {
         GameLastingData.IsPlaying = false;
         // The lose screen is delayed two seconds through a method named by string, so renaming
-        // ActionOnLost breaks it silently.
-        Invoke("ActionOnLost", 2f);
+        // OnGameLose breaks it silently.
+        Invoke("OnGameLose", 2f);
     }
 
     /// <summary>
@@ -141,6 +143,7 @@ public class UIManager : MonoBehaviour
     public void OnGameSuccess()
     {
         GameOver();
+        GameLastingData.TotalCoin += GameLastingData.CurrSceneLevelScore / 10;
 
         // At the last level, the pass screen is shown and progress is not advanced. Otherwise the
         // next level is unlocked before the summary is shown.
