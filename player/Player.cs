@@ -76,7 +76,8 @@ public static class Player
 					return "No control " + nameValue[0] + " shows";
 				return null;
 			case "wait":
-				for (int i = 1; i < Math.Round(float.Parse(arg, CultureInfo.InvariantCulture) / FrameTime); i++)
+				int frames = (int)Math.Round(float.Parse(arg, CultureInfo.InvariantCulture) / FrameTime);
+				for (int i = 1; i < frames; i++)
 					Engine.Frame(FrameTime);
 				return null;
 			case "call":
