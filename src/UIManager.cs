@@ -147,14 +147,15 @@ public class UIManager : MonoBehaviour
 
         // At the last level, the pass screen is shown and progress is not advanced. Otherwise the
         // next level is unlocked before the summary is shown.
-        if (GameLastingData.MaxPlayLevelIdx + 1 >= GameLastingData.MaxLevelNum)
+        if (GameLastingData.LastSelLevelIdx + 1 >= GameLastingData.MaxLevelNum)
         {
             PassLevelPanel.ShowPanel();
         }
         else
         {
-            // Unlocking happens on every success, even when a lower level is replayed.
-            GameLastingData.MaxPlayLevelIdx += 1;
+            // Only a win of the highest unlocked level unlocks the next; a replay of a lower one doesn't.
+            if (GameLastingData.LastSelLevelIdx == GameLastingData.MaxPlayLevelIdx)
+                GameLastingData.MaxPlayLevelIdx += 1;
             SuccessPanel.ShowPanel();
         }
     }

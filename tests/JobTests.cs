@@ -197,10 +197,12 @@ public class JobTests
 	}
 
 	[Fact]
-	public void SuccessAtTheLastLevelShowsThePassPanel()
+	public void SuccessAtTheLastLevelShowsThePassPanelAndAReplayUnlocksNothing()
 	{
 		GameLastingData.MaxPlayLevelIdx = GameLastingData.MaxLevelNum - 1;
-		string screen = Play(Enumerable.Repeat("call AddOneScore", 10).Append("call OnGameSuccess").ToArray());
+		Assert.Contains("SuccessPanel", Play("call OnGameSuccess"));
+		string screen = Run(new[] { "press btnExit", "press btnPlay", "press Scene1", "press Level5" }
+			.Concat(Enumerable.Repeat("call AddOneScore", 10)).Append("call OnGameSuccess").ToArray());
 		Assert.Contains("PassLevelPanel", screen);
 		Assert.DoesNotContain("SuccessPanel", screen);
 		Assert.Equal(GameLastingData.MaxLevelNum - 1, GameLastingData.MaxPlayLevelIdx);
@@ -223,9 +225,9 @@ public class JobTests
 	[Fact]
 	public void NextLevelIsCappedAtTheHighestUnlocked()
 	{
-		Play();
+		Play("call OnGameSuccess");
 		GameLastingData.LastSelLevelIdx = 3;
-		Run("call OnGameSuccess", "press btnNextLevel");
+		Run("press btnNextLevel");
 		Assert.Equal(1, GameLastingData.LastSelLevelIdx);
 	}
 
