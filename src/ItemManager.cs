@@ -26,7 +26,7 @@ public class ItemManager : MonoBehaviour
 		currTime = 0;
 	}
 
-	public string ReadCurrentTIme()
+	public string ReadCurrentTime()
 	{
 		return FormatTime(currTime);
 	}

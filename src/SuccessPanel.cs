@@ -19,7 +19,7 @@ public class SuccessPanel : PanelBase
         Time.timeScale = 0;
         // Level indices are zero-based, so stored index 2 is shown as "Level : 3".
         CurrLevelText.text = string.Format("Level : {0}", GameLastingData.LastSelLevelIdx + 1);
-        CurrSceneLevelTime.text = ItemManager.Instance.ReadCurrentTIme();
+        CurrSceneLevelTime.text = ItemManager.Instance.ReadCurrentTime();
         // The coins are the score divided by 10 with integer division, so a score of 57 shows 5
         // coins.
         CurrGetCoin.text = string.Format("{0}", GameLastingData.CurrSceneLevelScore / 10);

@@ -170,7 +170,7 @@ public class JobTests
 	public void LevelTimeCountsWhilePlayingFromZeroAndKeepsTheBest()
 	{
 		Play("wait 3", "press btnPause", "wait 5", "press btnResume");
-		Assert.Equal("00:03", ItemManager.Instance.ReadCurrentTIme());
+		Assert.Equal("00:03", ItemManager.Instance.ReadCurrentTime());
 		Run("press btnPause", "press btnRestart", "wait 2", "call OnGameSuccess");
 		Assert.Contains("CurrSceneLevelTime \"00:04\" CurrSceneLevelBestTime \"00:02\"", Run("press btnRetry", "wait 4", "call OnGameSuccess"));
 	}
