@@ -83,15 +83,15 @@ public class SettingPanel : PanelBase
 
 	}
 
-	public void OnBGMSliderChanged(float flag)
+	public void OnBGMSliderChanged(float volume)
 	{
-		GameLastingData.BGMVolume = flag;
+		GameLastingData.BGMVolume = volume;
 
 	}
 
-	public void OnSFXSliderChanged(float flag)
+	public void OnSFXSliderChanged(float volume)
 	{
-		GameLastingData.SFXVolume = flag;
+		GameLastingData.SFXVolume = volume;
 	}
 	public void OnBGMTogger(bool flag)
 	{
