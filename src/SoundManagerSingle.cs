@@ -65,16 +65,16 @@ public class SoundManagerSingle : MonoBehaviour
 
     public void PlayBg(string audioName)
     {
-        string currPlayerName;
+        string currClipName;
 
         if (m_Music.clip == null)
-            currPlayerName = string.Empty;
+            currClipName = string.Empty;
         else
-            currPlayerName = m_Music.clip.name;
+            currClipName = m_Music.clip.name;
 
         // A request for the clip already loaded does nothing, so repeated calls on scene start do
         // not restart the music.
-        if (currPlayerName != audioName)
+        if (currClipName != audioName)
         {
             string audioPath;
             if (string.IsNullOrEmpty(ResourceDir))
