@@ -12,8 +12,8 @@ public class AdsStart : MonoBehaviour
 		}
 		Instance = this;
 		GameAdsManager.SetPackage ("com.truck.drive.cargo3d");
-		GameInterface mi = new GameInterfaceImp ();
-		mi.SetInterface (mi);
+		GameInterface gameInterface = new GameInterfaceImp ();
+		gameInterface.SetInterface (gameInterface);
 		GameObject.DontDestroyOnLoad (this.gameObject);
 	}
 
