@@ -15,10 +15,10 @@ public class LevelItem : MonoBehaviour
 	{
 		// The click handler calls through the field, so it uses whichever callback InitData set
 		// most recently; before InitData, a click does nothing.
-		CurrButton.onClick.AddListener((() =>
+		CurrButton.onClick.AddListener(() =>
 		{
 			OnSelectLevel?.Invoke(LevelIndex);
-		}));
+		});
 	}
 
 	void SetSelectState(bool flag)

@@ -15,10 +15,10 @@ public class SceneItem : MonoBehaviour
     {
         // The listener is added in Start, so clicks before Start runs are not handled. The Button
         // must be on this same object.
-        GetComponent<Button>().onClick.AddListener((() =>
+        GetComponent<Button>().onClick.AddListener(() =>
         {
             OnSelectScene?.Invoke(SceneIndex);
-        }));
+        });
     }
 
     void SetSelectState(bool flag)

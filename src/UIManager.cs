@@ -133,7 +133,7 @@ public class UIManager : MonoBehaviour
     /// </summary>
     public void Replay()
     {
-        Debug.Log(("AdmodADS.Instance.Hidebaner();"));
+        Debug.Log("AdmodADS.Instance.Hidebaner();");
         GetComponent<Animator>().SetBool("newBest", false);
     }
 
